@@ -15,6 +15,9 @@ namespace UnityEngine
         internal bool destroyed;
 
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
+
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Component =>
+            GameObject.all.Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class Component : Object
@@ -68,6 +71,8 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -213,7 +218,7 @@ namespace UnityEngine
     {
         public const int FramesPerSecond = 60;
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        internal static long frame = -1;
+        internal static long frame;
         internal static string sceneName;
         internal static string pendingScene;
         internal static KeyCode HeldKey;
@@ -223,7 +228,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Unload();
-            frame = -1;
+            frame = 0;
             Time.time = 0;
             pendingScene = null;
             Quit = false;
@@ -231,12 +236,8 @@ namespace UnityEngine
             PlayerPrefs.Unload();
         }
 
-        /// <summary>Builds the first scene and runs its first frame.</summary>
-        public static void Begin(string scene)
-        {
-            Load(scene);
-            Frame();
-        }
+        /// <summary>Builds and starts the first scene; a scene is ready for input once loaded.</summary>
+        public static void Begin(string scene) => Load(scene);
 
         public static void Run(float seconds)
         {
@@ -257,19 +258,7 @@ namespace UnityEngine
         {
             frame++;
             Time.time = (float)(frame / (double)FramesPerSecond);
-            foreach (var behaviour in Behaviours().Where(b => !b.awoken))
-            {
-                behaviour.awoken = true;
-                behaviour.Call("Awake");
-            }
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
-            {
-                if (behaviour.gameObject.activeInHierarchy)
-                {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-            }
+            Wake();
             foreach (var behaviour in Behaviours().Where(b => b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy)
@@ -285,9 +274,31 @@ namespace UnityEngine
             {
                 Load(pendingScene);
             }
+            Wake();
             if (Quit)
             {
                 PlayerPrefs.Save();
+            }
+        }
+
+        /// <summary>
+        /// Awake, then Start, for each behaviour that has become active since; run at both ends of a
+        /// frame, so that what a frame shows is started before the player's next input.
+        /// </summary>
+        static void Wake()
+        {
+            foreach (var behaviour in Behaviours().Where(b => !b.awoken))
+            {
+                behaviour.awoken = true;
+                behaviour.Call("Awake");
+            }
+            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            {
+                if (behaviour.gameObject.activeInHierarchy)
+                {
+                    behaviour.started = true;
+                    behaviour.Call("Start");
+                }
             }
         }
 
@@ -301,6 +312,7 @@ namespace UnityEngine
             sceneName = scene;
             Console.WriteLine("scene " + scene);
             Scenes[scene]();
+            Wake();
         }
 
         static void Unload()
