@@ -62,7 +62,10 @@ public static class Program
     static GameObject[] Named(string name) =>
         UnityEngine.Object.FindObjectsOfType<Transform>(true).Select(t => t.gameObject).Where(g => g.name == name).ToArray();
 
-    /// <summary>A toggle is switched on (one without a group flips), then the object's handler runs.</summary>
+    /// <summary>
+    /// Takes one frame: a toggle is switched on (one without a group flips), then the object's handler
+    /// runs.
+    /// </summary>
     static void Click(string name)
     {
         var target = Named(name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
@@ -80,12 +83,15 @@ public static class Program
         }
         else
         {
-            var toggle = target.GetComponent<Toggle>();
-            if (toggle != null)
+            Player.Frame(() =>
             {
-                toggle.isOn = toggle.group != null || !toggle.isOn;
-            }
-            Scenes.Clicks.GetValueOrDefault(target)?.Invoke();
+                var toggle = target.GetComponent<Toggle>();
+                if (toggle != null)
+                {
+                    toggle.isOn = toggle.group != null || !toggle.isOn;
+                }
+                Scenes.Clicks.GetValueOrDefault(target)?.Invoke();
+            });
         }
     }
 

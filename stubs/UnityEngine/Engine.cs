@@ -254,11 +254,13 @@ namespace UnityEngine
             HeldKey = KeyCode.None;
         }
 
-        public static void Frame()
+        /// <summary>One frame; the player's input, if any, is handled before the updates.</summary>
+        public static void Frame(Action input = null)
         {
             frame++;
             Time.time = (float)(frame / (double)FramesPerSecond);
             Wake();
+            input?.Invoke();
             foreach (var behaviour in Behaviours().Where(b => b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy)
