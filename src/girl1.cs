@@ -329,6 +329,8 @@ public class girl1 : MonoBehaviour {
 			DressTG.ActiveToggles();
 		} 
 
+		CheckShirtPoints ();
+		CheckPanPoints ();
 		CheckDressPoints ();
 		CheckPoints ();
 	}

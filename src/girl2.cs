@@ -454,7 +454,8 @@ public class girl2 : MonoBehaviour
             DressTG.ActiveToggles(); 
         }
 
-        // Only the dress score is recomputed here before the total.
+        CheckShirtPoints();
+        CheckPanPoints();
         CheckDressPoints();
         CheckPoints();
     }

@@ -328,6 +328,16 @@ public class GameTests
         Assert.Equal("Dress1-0", Find("Dress1").GetComponent<SpriteRenderer>().sprite.name);
     }
 
+    [Theory]
+    [InlineData(1, 39)]
+    [InlineData(2, 47)]
+    public void ADressLeavesOnlyItsOwnPointsOfTheClearedShirtAndTrousers(int girl, int dress)
+    {
+        Dressing(girl);
+        Pick(girl, $"Shirt{girl}-1", $"Pan{girl}-1", $"Dress{girl}-1");
+        Assert.Equal(dress, Total(girl));
+    }
+
     [Fact]
     public void DoneShowsOnlyForAShirtWithTrousers()
     {
