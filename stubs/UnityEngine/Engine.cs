@@ -224,7 +224,7 @@ namespace UnityEngine
         internal static KeyCode HeldKey;
         public static bool Quit { get; internal set; }
 
-        /// <summary>Ends the run and forgets every object, the time and the loaded PlayerPrefs.</summary>
+        /// <summary>Starts a fresh run: forgets every object, the time and the loaded PlayerPrefs.</summary>
         public static void Reset()
         {
             Unload();
@@ -237,7 +237,11 @@ namespace UnityEngine
         }
 
         /// <summary>Builds and starts the first scene; a scene is ready for input once loaded.</summary>
-        public static void Begin(string scene) => Load(scene);
+        public static void Begin(string scene)
+        {
+            Load(scene);
+            Wake();
+        }
 
         public static void Run(float seconds)
         {
@@ -259,7 +263,6 @@ namespace UnityEngine
         {
             frame++;
             Time.time = (float)(frame / (double)FramesPerSecond);
-            Wake();
             input?.Invoke();
             foreach (var behaviour in Behaviours().Where(b => b.started))
             {
@@ -284,7 +287,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Awake, then Start, for each behaviour that has become active since; run at both ends of a
+        /// Awake, then Start, for each behaviour that has become active since; run at the end of a
         /// frame, so that what a frame shows is started before the player's next input.
         /// </summary>
         static void Wake()
@@ -314,7 +317,6 @@ namespace UnityEngine
             sceneName = scene;
             Console.WriteLine("scene " + scene);
             Scenes[scene]();
-            Wake();
         }
 
         static void Unload()
