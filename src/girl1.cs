@@ -180,10 +180,10 @@ public class girl1 : MonoBehaviour {
 		}
 
 		if (!Control.instance.g1done) {
-			if (!DressTG.AnyTogglesOn () && !ShirtTG.AnyTogglesOn ()) {
+			if ((!DressTG.AnyTogglesOn () || alldresses[0].isOn) && (!ShirtTG.AnyTogglesOn () || allshirts[0].isOn)) {
 				doneBtn1.SetActive (false);
 			} else
-			if (!DressTG.AnyTogglesOn () && !PanTG.AnyTogglesOn ()) {
+			if ((!DressTG.AnyTogglesOn () || alldresses[0].isOn) && (!PanTG.AnyTogglesOn () || allpans[0].isOn)) {
 				doneBtn1.SetActive (false);
 			} else {
 				doneBtn1.SetActive (true);

@@ -255,13 +255,13 @@ public class girl2 : MonoBehaviour
         {
 
             // The button shows when a dress is on, or when both a shirt and trousers are on; with
-            // no dress, a missing shirt or missing trousers hides it.
-            if (!DressTG.AnyTogglesOn() && !ShirtTG.AnyTogglesOn())
+            // no dress, a missing shirt or missing trousers hides it. Option 0 of each is none.
+            if ((!DressTG.AnyTogglesOn() || alldresses[0].isOn) && (!ShirtTG.AnyTogglesOn() || allshirts[0].isOn))
             {
                 doneBtn2.SetActive(false);
             }
 
-            else if (!DressTG.AnyTogglesOn() && !PanTG.AnyTogglesOn())
+            else if ((!DressTG.AnyTogglesOn() || alldresses[0].isOn) && (!PanTG.AnyTogglesOn() || allpans[0].isOn))
             {
                 doneBtn2.SetActive(false);
             }

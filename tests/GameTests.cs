@@ -338,14 +338,21 @@ public class GameTests
         Assert.Equal(dress, Total(girl));
     }
 
-    [Fact]
-    public void DoneShowsOnlyForAShirtWithTrousers()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void DoneShowsOnlyForAShirtWithTrousers(int girl)
     {
-        Dressing(1);
-        Pick(1, "Shirt1-1");
-        Assert.False(Active("doneBtn1"));
-        Pick(1, "Pan1-1");
-        Assert.True(Active("doneBtn1"));
+        Dressing(girl);
+        Pick(girl, $"Shirt{girl}-1");
+        Assert.False(Active("doneBtn" + girl));
+        Pick(girl, $"Pan{girl}-1");
+        Assert.True(Active("doneBtn" + girl));
+        // A dress switches shirt and trousers to option 0, and a shirt then switches the dress to it.
+        Pick(girl, $"Dress{girl}-1", $"Shirt{girl}-2");
+        Assert.False(Active("doneBtn" + girl));
+        Pick(girl, $"Pan{girl}-2");
+        Assert.True(Active("doneBtn" + girl));
     }
 
     [Fact]
