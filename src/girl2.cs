@@ -130,25 +130,25 @@ public class girl2 : MonoBehaviour
         PanTG = panList.GetComponent<ToggleGroup>();
 
         // Only the first page is visible at Start, matching change starting at 0.
-        foreach (var gameObject in List1)
+        foreach (var child in List1)
         {
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+            child.transform.localScale = new Vector3(1f, 1f, 1f);
         }
-        foreach (var gameObject in List2)
+        foreach (var child in List2)
         {
-            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+            child.transform.localScale = new Vector3(0f, 0f, 0f);
         }
-        foreach (var gameObject in List3)
+        foreach (var child in List3)
         {
-            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+            child.transform.localScale = new Vector3(0f, 0f, 0f);
         }
-        foreach (var gameObject in List4)
+        foreach (var child in List4)
         {
-            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+            child.transform.localScale = new Vector3(0f, 0f, 0f);
         }
-        foreach (var gameObject in List5)
+        foreach (var child in List5)
         {
-            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+            child.transform.localScale = new Vector3(0f, 0f, 0f);
         }
         
         
@@ -290,58 +290,58 @@ public class girl2 : MonoBehaviour
         
         if(change == 0)
         {
-            foreach (var gameObject in List1)
+            foreach (var child in List1)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List5)
+            foreach (var child in List5)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if(change == 1)
         {
-            foreach (var gameObject in List2)
+            foreach (var child in List2)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List1)
+            foreach (var child in List1)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if (change == 2)
         { 
-            foreach (var gameObject in List3)
+            foreach (var child in List3)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List2)
+            foreach (var child in List2)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if (change == 3)
         {
-            foreach (var gameObject in List4)
+            foreach (var child in List4)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List3)
+            foreach (var child in List3)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
 
         if (change == 4)
         {
-            foreach (var gameObject in List5)
+            foreach (var child in List5)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List4)
+            foreach (var child in List4)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
 
@@ -362,58 +362,58 @@ public class girl2 : MonoBehaviour
 
         if (change == 0)
         {
-            foreach (var gameObject in List1)
+            foreach (var child in List1)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List2)
+            foreach (var child in List2)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if (change == 1)
         {
-            foreach (var gameObject in List2)
+            foreach (var child in List2)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List3)
+            foreach (var child in List3)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if (change == 2)
         {
-            foreach (var gameObject in List3)
+            foreach (var child in List3)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List4)
+            foreach (var child in List4)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
         if (change == 3)
         {
-            foreach (var gameObject in List4)
+            foreach (var child in List4)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List5)
+            foreach (var child in List5)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
 
         if (change == 4)
         {
-            foreach (var gameObject in List5)
+            foreach (var child in List5)
             {
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                child.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            foreach (var gameObject in List1)
+            foreach (var child in List1)
             {
-                gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+                child.transform.localScale = new Vector3(0f, 0f, 0f);
             }
         }
     }
