@@ -1,5 +1,5 @@
 // Plays the game through the example's scenes and commands on the engine stand-in's frame loop, as
-// the program does: one test a job (J1 to J18 of ../shared/JOBS.md), then the rules they rest on.
+// the program does: one test a job, then the rules they rest on.
 using System.IO;
 using System.Linq;
 using TMPro;
@@ -75,7 +75,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J01_LoadingShowsTheMenuAfterThreeSeconds()
+    public void LoadingShowsTheMenuAfterThreeSeconds()
     {
         Player.Begin("Loading");
         Do("wait 2.9");
@@ -85,7 +85,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J02_MenuIntroSlidesTheGirlsInThenShowsStart()
+    public void MenuIntroSlidesTheGirlsInThenShowsStart()
     {
         Player.Begin("Menu");
         Do("wait 0.45");
@@ -99,7 +99,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J03_SoundToggleMutesAndTheNextStartRestoresIt()
+    public void SoundToggleMutesAndTheNextStartRestoresIt()
     {
         Player.Begin("Menu");
         Assert.Contains("volume 0", Do("click soundBtn"));
@@ -114,7 +114,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J04_SettingsBoardOpensAndCloses()
+    public void SettingsBoardOpensAndCloses()
     {
         Player.Begin("Menu");
         Assert.Contains("sound button", Do("click setBtn"));
@@ -124,7 +124,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J05_AdBoardTakesTheSettingsBoardsPlace()
+    public void AdBoardTakesTheSettingsBoardsPlace()
     {
         Player.Begin("Menu");
         Do("click setBtn", "click noAdsBtn");
@@ -136,21 +136,21 @@ public class GameTests
     }
 
     [Fact]
-    public void J06_PrivacyOpensTheStorePage()
+    public void PrivacyOpensTheStorePage()
     {
         Player.Begin("Menu");
         Assert.Contains(StoreUrl, Do("click setBtn", "click privacyBtn"));
     }
 
     [Fact]
-    public void J07_MoreGamesOpensTheStorePage()
+    public void MoreGamesOpensTheStorePage()
     {
         Player.Begin("Menu");
         Assert.Contains(StoreUrl, Do("click moreBtn"));
     }
 
     [Fact]
-    public void J08_ExitBoardOpensAndCloses()
+    public void ExitBoardOpensAndCloses()
     {
         Player.Begin("Menu");
         Do("click quitBtn");
@@ -160,7 +160,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J09_YesQuitsAndEmptiesPlayerPrefs()
+    public void YesQuitsAndEmptiesPlayerPrefs()
     {
         Player.Begin("Menu");
         Do("click soundBtn", "click quitBtn");
@@ -170,7 +170,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_StartHidesTheButtonClosesTheCurtainAndShowsAnAd()
+    public void StartHidesTheButtonClosesTheCurtainAndShowsAnAd()
     {
         Player.Begin("Menu");
         Do("wait 2", "click startBtn", "wait 0.9");
@@ -185,7 +185,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_ThemeChoiceLoadsTheGameWithThatGirlOnly()
+    public void ThemeChoiceLoadsTheGameWithThatGirlOnly()
     {
         Player.Begin("SelectScene");
         Do("click themBtn2", "wait 3.9");
@@ -200,7 +200,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J12_Girl1WearsAndScoresHerOptions()
+    public void Girl1WearsAndScoresHerOptions()
     {
         Dressing(1);
         Pick(1, "Hair1-3", "Dress1-2");
@@ -211,7 +211,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J13_Girl2WearsAndScoresHerOptions()
+    public void Girl2WearsAndScoresHerOptions()
     {
         Dressing(2);
         Pick(2, "Hair2-1", "Dress2-1");
@@ -222,7 +222,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J14_ArrowsShowOnePageAtATimeAndWrap()
+    public void ArrowsShowOnePageAtATimeAndWrap()
     {
         Dressing(1);
         Do("click next1");
@@ -238,7 +238,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J15_DoneHandsOverToTheOtherGirlThenToTheFinalLook()
+    public void DoneHandsOverToTheOtherGirlThenToTheFinalLook()
     {
         Dressing(1);
         Pick(1, "Dress1-1");
@@ -256,7 +256,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J16_FinalLookCountsUpBothScoresAndCheersTheWinner()
+    public void FinalLookCountsUpBothScoresAndCheersTheWinner()
     {
         BothDone(new[] { "Hair1-5", "Dress1-5" }, new[] { "Dress2-2" });
         Do("wait 6.5");
@@ -274,7 +274,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J17_ExitGoesBackToTheMenuTwoSecondsLater()
+    public void ExitGoesBackToTheMenuTwoSecondsLater()
     {
         Dressing(1);
         Do("click exitBtn", "wait 1.9");
@@ -284,7 +284,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J18_BenchmarkSpawnsYellowLabelsOfEitherKind()
+    public void BenchmarkSpawnsYellowLabelsOfEitherKind()
     {
         Scenes.NumberOfNPC = 3;
         Scenes.SpawnType = 0;
